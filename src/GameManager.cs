@@ -1,3 +1,4 @@
+using System.Globalization;
 using CesiumForUnity;
 using TMPro;
 using UnityEngine.UI;
@@ -115,20 +116,20 @@ public class GameManager : MonoBehaviour
     {
         // The origin moves only when this is called; setting the two values alone changes nothing.
         cesiumMain.latitude = _latitude;
-        cesiumMain.ecefX = 0;
+        cesiumMain.height = 0;
         cesiumMain.longitude = _longitude;
     }
 
     public void setLongitude(string longitude)
     {
         // Throws a FormatException on empty or non-numeric text, leaving the old value in place.
-        _longitude = double.Parse(longitude);
+        _longitude = double.Parse(longitude.Replace(',', '.'), CultureInfo.InvariantCulture);
     }
 
 
     public void setLatitude(string latitude)
     {
-        _latitude = double.Parse(latitude);
+        _latitude = double.Parse(latitude.Replace(',', '.'), CultureInfo.InvariantCulture);
     }
 
     /// <summary>

@@ -10,5 +10,5 @@ namespace CesiumForUnity
         public void RecreateTileset() => rebuilds++;
     }
 
-    public class CesiumGeoreference { public double latitude, longitude, ecefX; }
+    public class CesiumGeoreference { public double latitude, longitude, height; }
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
         public GameObject gameObject { get; } = new();
 
         public void SendMessage(string methodName) => GetType()
-            .GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+            .GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
     }
 
     public enum KeyCode { M, R }

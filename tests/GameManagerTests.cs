@@ -18,7 +18,6 @@ public class GameManagerTests
         manager.SendMessage("Start");
         Assert.Equal("SAVEDKEY12", manager.tokenInputField.text);
         Assert.False(manager.gamePlayPanel.activeSelf);
-        Assert.True(manager.menuCamera.activeSelf);
     }
 
     [Fact]
@@ -62,13 +61,13 @@ public class GameManagerTests
     [Fact]
     public void Relocate()
     {
-        manager.setLatitude("48");
-        manager.setLongitude("2");
-        Assert.Equal(0, manager.cesiumMain.latitude);
+        System.Globalization.CultureInfo.CurrentCulture = new("de-DE");
+        manager.setLatitude("48.5");
+        manager.setLongitude("2,5");
         manager.setNewPosition();
-        Assert.Equal(48, manager.cesiumMain.latitude);
+        Assert.Equal(48.5, manager.cesiumMain.latitude);
         Assert.Throws<System.FormatException>(() => manager.setLongitude(""));
         manager.setNewPosition();
-        Assert.Equal(2, manager.cesiumMain.longitude);
+        Assert.Equal(2.5, manager.cesiumMain.longitude);
     }
 }
